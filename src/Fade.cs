@@ -11,7 +11,7 @@ private float alpha = 1.0f;
 private int fadeDir = -1;
 
 
-void onGUI () {
+void OnGUI () {
 	
 	// At fadeSpeed 0.8, a full sweep needs 1.25 seconds of accumulated deltaTime, and the clamp
 	// keeps alpha within 0..1.
