@@ -327,7 +327,8 @@ public static class Engine {
 
 	internal static void Send(Component c, string message) { if (c is MonoBehaviour) Method(c, message)?.Invoke(c, null); }
 
-	static void Each(string message) { foreach (var b in Live<MonoBehaviour>()) if (b.enabled && b.gameObject.Live) Send(b, message); }
+	// As in Unity, no script gets an update or GUI message before its Start.
+	static void Each(string message) { foreach (var b in Live<MonoBehaviour>()) if (b.enabled && b.started && b.gameObject.Live) Send(b, message); }
 
 	internal static void Run(MonoBehaviour owner, IEnumerator steps) {
 		var routine = new Routine { owner = owner, steps = steps };
