@@ -85,7 +85,7 @@ public static class Scenes {
 		var lanternUI = Make("LanternUI", 0, 0, 0);
 		world.lantern = held.lantern = lanternUI.AddComponent<RectTransform>();
 		held.bulb = Make("Bulb", 0, 0, 0).transform;
-		held.bulb.gameObject.AddComponent<Light>();
+		held.bulb.gameObject.AddComponent<Light>().range = 2;
 		held.lanternLiftTime = 4.6f;
 		held.lanternY = -330;
 		held.lanternZ = -140;

@@ -101,6 +101,7 @@ public class GameTests {
 		Assert.Contains("[sound] lantern chime", output);
 		Assert.Contains("[label] Lift your burdens, with right click.", output);
 		Assert.True(Get<lanternControl>("Lantern").enabled && Get<BoxCollider>("Lantern").enabled && Get<Light>("LanternLight").enabled);
+		Assert.Equal(2, Get<Light>("Bulb").range);
 		Play("", "mouse1 for 1");
 		Assert.Equal(4.6f, Get<Light>("Bulb").range);
 		Play("for 1");
