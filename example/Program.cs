@@ -36,7 +36,6 @@ public static class Program {
 				default: keys.Add(words[i]); break;
 			}
 		}
-		if (Application.quit) return false;
 		int frames = Math.Max(1, (int)Math.Round(seconds / Engine.FrameLength));
 		for (int f = 0; f < frames && !Application.quit; f++) Engine.Frame(keys, f == 0 ? turn : 0);
 		return !Application.quit;
