@@ -67,6 +67,7 @@ public class lanternControl : MonoBehaviour {
 				lanLight=2;
 			}
 			bulb.GetComponent<Light>().range=lanLight;			
+			lantern.GetComponent<RectTransform>().localPosition = Vector3.Lerp(lanternDown,lanternUp,(lanLight-2)/(lanternLiftTime-2));
 		}
 		
 		if(Input.GetMouseButtonUp(1)) 
@@ -79,9 +80,8 @@ public class lanternControl : MonoBehaviour {
 				{
 					lanLight=2;
 				}
-				// Blends from up to down, the reverse of the held case, for the frame the button
-				// is released.
-				lantern.GetComponent<RectTransform>().localPosition = Vector3.Lerp(lanternUp,lanternDown,lanLight/lanternLiftTime);
+				// Lowers with the light, as every released frame does, reaching lanternDown at range 2.
+				lantern.GetComponent<RectTransform>().localPosition = Vector3.Lerp(lanternDown,lanternUp,(lanLight-2)/(lanternLiftTime-2));
 			}
 			bulb.GetComponent<Light>().range=lanLight;	    
 		} 

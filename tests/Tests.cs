@@ -106,6 +106,7 @@ public class GameTests {
 		Assert.Equal(4.6f, Get<Light>("Bulb").range);
 		Play("for 1");
 		Assert.Equal(2, Get<Light>("Bulb").range);
+		Assert.Equal(-530, Where("LanternUI").y);
 	}
 
 	[Fact]
