@@ -6,8 +6,8 @@ public Transform player;
 public Vector3 teleported;
 public bool whoops;
 public string[] chatty;
-bool gooy;
-string texty;
+bool showLabel;
+string labelText;
 public GUISkin customSkin;
 
 	void OnTriggerEnter(){
@@ -16,24 +16,24 @@ public GUISkin customSkin;
 	player.transform.Translate(teleported);
 	if(whoops == true){
 	// chatty must be non-empty whenever whoops is set.
-	texty = chatty[Random.Range(0,chatty.Length)];
+	labelText = chatty[Random.Range(0,chatty.Length)];
 	StartCoroutine("text");
 	}
 	}
 	
 	void OnGUI(){
 	GUI.skin = customSkin;
-	if(gooy == true){GUI.Label(new Rect(Screen.width/2-50,Screen.height/2-25,500,350),texty);}
+	if(showLabel == true){GUI.Label(new Rect(Screen.width/2-50,Screen.height/2-25,500,350),labelText);}
 	
 	}
 	IEnumerator text () {
 		
-		gooy = true;
+		showLabel = true;
 		
 		// The label shows for 1.4 seconds.
 		yield return new WaitForSeconds(1.4f);
 		
-		gooy = false;
+		showLabel = false;
 		
     }
 }

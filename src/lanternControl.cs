@@ -24,7 +24,7 @@ public class lanternControl : MonoBehaviour {
 	
 	private bool isUp;
 
-	private bool gooy;
+	private bool showLabel;
 	public GUISkin customSkin;
 	// Use this for initialization
 	void Start () {
@@ -32,7 +32,7 @@ public class lanternControl : MonoBehaviour {
 		lanLight = bulb.GetComponent<Light>().range;
 		lantern.transform.localPosition = new Vector3(lanternX,-530,-140);
 		bulb.GetComponent<Light>().range=2;
-		gooy=true;
+		showLabel=true;
 	}
 	
 	// Update is called once per frame
@@ -89,7 +89,7 @@ public class lanternControl : MonoBehaviour {
 	void OnGUI()
 	{
 		GUI.skin = customSkin;		
-		if(gooy==true)
+		if(showLabel==true)
 		{
 		GUI.Label(new Rect(Screen.width/2-50,Screen.height/2-25,500,350),"Lift your burdens, with right click.");
 		// OnGUI can run several times a frame, so this starts a new coroutine on each call until
@@ -100,6 +100,6 @@ public class lanternControl : MonoBehaviour {
 	IEnumerator waitasec()
 	{
 		yield return new WaitForSeconds (4);			
-		gooy=false;
+		showLabel=false;
 	}
 }
