@@ -21,19 +21,19 @@ public class AppControl : MonoBehaviour {
 		}
 		if (Input.GetMouseButton(1))
 		{
-		wzoom=30;
+		targetZoom=30;
 		}
 		else{
-		wzoom=60;
+		targetZoom=60;
 		}
 		// Time.deltaTime shrinks under the 0.4 time scale, so zoom eases slower while left click
 		// is held.
-		Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView ,wzoom,Time.deltaTime*8);	
+		Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView ,targetZoom,Time.deltaTime*8);	
 
 
 	    if (Input.GetKeyDown(KeyCode.Escape)){	
 		    Application.Quit();
 			}
 	}
-float wzoom=60;
+float targetZoom=60;
 }

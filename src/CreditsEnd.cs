@@ -7,12 +7,12 @@ public Transform creditsLocation;
 public AudioClip dontHaveEither;
 public AudioClip missingWheel;
 public AudioClip missingJack;
-private Vector3 creditsLocationVe;
+private Vector3 creditsPosition;
 private Quaternion creditsRotation;
 	// Use this for initialization
 	 void Awake () {
 	// The credits position and rotation are captured once in Awake.
-	creditsLocationVe = creditsLocation.transform.position;
+	creditsPosition = creditsLocation.transform.position;
 	creditsRotation = creditsLocation.rotation;
 	}
 	void Start () {
@@ -57,7 +57,7 @@ private Quaternion creditsRotation;
 	/// </summary>
 	public void BeginEndOfTime(){
 	
-	player.transform.position = creditsLocationVe;
+	player.transform.position = creditsPosition;
 	player.transform.rotation = creditsRotation;
 	_GM.GetComponent<worldControl>().rollCredits = true;
 	Destroy(gameObject);
