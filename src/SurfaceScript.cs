@@ -8,9 +8,9 @@ public class SurfaceScript : MonoBehaviour {
 		// The parent must carry a MarkerScript; any material type other than None selects the
 		// alpha material.
 		if(transform.parent.GetComponent<MarkerScript>().objectScript.materialType == MaterialType.None)
-			mat = (Material)(Instantiate(Resources.Load("surfaceMaterial",typeof(Material)) as Material));
+			mat = Instantiate(Resources.Load("surfaceMaterial",typeof(Material)) as Material);
 		else
-			mat = (Material)(Instantiate(Resources.Load("surfaceAlphaMaterial",typeof(Material)) as Material));
+			mat = Instantiate(Resources.Load("surfaceAlphaMaterial",typeof(Material)) as Material);
 		
 		// Opacity is set on an instantiated copy, so the material asset loaded from Resources
 		// stays unchanged.
