@@ -32,8 +32,7 @@ public class SignAnimationController : MonoBehaviour
 	{
 		for (int i = 0; i < materials.Length; ++i) 
 		{
-			Material material = materials[i];
-			material.SetFloat ("_Phase", currentPhase);
+			materials[i].SetFloat ("_Phase", currentPhase);
 		}
 	}
 }
